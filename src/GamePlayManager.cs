@@ -63,6 +63,7 @@ public static GamePlayManager instance;
 	}
 	public void levelFail(){
 		GamePlayUIController.instance.subObjectives.SetActive (false);
+		GamePlayUIController.instance.levelFailPanel.SetActive (true);
 
 		if (!InAppConsoli.Instance.isAdPurchased ()) {
 			ConsoliAds.Instance.ShowBanner (0);
