@@ -29,7 +29,7 @@ public class MySoundManager : MonoBehaviour {
 			{
 				//yes no exits =>create a new gameObject SoundManager and attach script into
 				GameObject newInstance = new GameObject("SoundManager");
-				newInstance.AddComponent<MySoundManager>();
+				newInstance.AddComponent<MySoundManager>().my_AudioSource = newInstance.AddComponent<AudioSource>();
 			}
 			// Awake runs inside AddComponent, so _Instance already holds the new component here.
 			return _Instance;

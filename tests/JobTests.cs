@@ -207,6 +207,7 @@ public class JobTests {
 		Assert.True(old == null && made != null);
 		Assert.NotSame(old, made);
 		Assert.Same(made, MySoundManager.Instance);
+		made.PlayButtonSound();
 	}
 
 	[Fact]

@@ -162,7 +162,7 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public bool mute;
 		public void Play() => Debug.Log("play " + gameObject.name);
-		public void PlayOneShot(AudioClip clip) => Debug.Log("play " + clip.name);
+		public void PlayOneShot(AudioClip clip) => Debug.Log(clip == null ? "PlayOneShot was called with a null AudioClip." : "play " + clip.name);
 	}
 
 	public class Camera : Behaviour {
