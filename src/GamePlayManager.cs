@@ -50,15 +50,15 @@ public static GamePlayManager instance;
 	/// </summary>
 	public void checkNextLevel(){
 
-		int nextInt = PlayerPrefs.GetInt ("levelno");
+		int nextLevel = PlayerPrefs.GetInt ("levelno");
 
 		if (PlayerPrefs.GetInt ("levelno") >= PlayerPrefs.GetInt ("totallevelsno")) {
-			nextInt++;
-			PlayerPrefs.SetInt ("levelno", nextInt);
-			PlayerPrefs.SetInt ("totallevelsno", nextInt);
+			nextLevel++;
+			PlayerPrefs.SetInt ("levelno", nextLevel);
+			PlayerPrefs.SetInt ("totallevelsno", nextLevel);
 		} else {
-			nextInt++;
-			PlayerPrefs.SetInt ("levelno",nextInt);
+			nextLevel++;
+			PlayerPrefs.SetInt ("levelno",nextLevel);
 		}
 	}
 	public void levelFail(){
@@ -75,9 +75,9 @@ public static GamePlayManager instance;
 
 	private void checkRateUsVisibleTime(){
 
-		int ratuscounter = PlayerPrefs.GetInt ("rateuscount");
-		ratuscounter++;
-		PlayerPrefs.SetInt ("rateuscount", ratuscounter);
+		int rateUsCounter = PlayerPrefs.GetInt ("rateuscount");
+		rateUsCounter++;
+		PlayerPrefs.SetInt ("rateuscount", rateUsCounter);
 
 		// The panel shows on every third counted win, and the count then restarts at 0.
 		if (PlayerPrefs.GetInt ("rateuscount") == 3) {
@@ -86,7 +86,6 @@ public static GamePlayManager instance;
 			GamePlayUIController.instance.levelCompletePanel.SetActive (false);
 			GamePlayUIController.instance.levelRateUsPanel.SetActive (true);
 			PlayerPrefs.SetInt ("rateuscount", 0);
-			ratuscounter = 0;
 		}
 	}
 }
