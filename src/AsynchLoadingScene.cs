@@ -3,17 +3,16 @@ using System.Collections;
 
 public class AsynchLoadingScene : MonoBehaviour
 {
-    System.Collections.IEnumerator Start()
+    IEnumerator Start()
     {
         if (!InAppConsoli.Instance.isAdPurchased())
         {
             ConsoliAds.Instance.HideBanner();
         }
 
-        AsyncOperation async = Application.LoadLevelAsync("GamePlayScene");
         // Suspends this coroutine until the scene finishes loading, so the log only runs
         // afterwards.
-        yield return async;
+        yield return Application.LoadLevelAsync("GamePlayScene");
         Debug.Log("Loading complete");
     }
 }
