@@ -84,9 +84,9 @@ public class LevelSelectionController : MonoBehaviour {
 	/// because int.Parse throws on anything else. levelImage needs 10 entries, and only the one for
 	/// the chosen level stays visible.
 	/// </summary>
-	public void levelNoClick(GameObject levelNo){
+	public void levelNoClick(GameObject levelButton){
 
-		int levelValue = int.Parse (levelNo.name);
+		int levelValue = int.Parse (levelButton.name);
 		PlayerPrefs.SetInt ("levelno", levelValue);
 
 		Debug.Log ("current level Val" + PlayerPrefs.GetInt ("levelno"));
